@@ -293,7 +293,7 @@ public class MissionController : MonoBehaviour {
 		else if(CurrentMission==16)
 		{
 			CurrMissText = str32;
-			MissionTargetVal= 10;
+			MissionTargetVal= 5;
 		}
 		else if(CurrentMission==17)
 		{

@@ -18,13 +18,12 @@ public class Killme : MonoBehaviour {
 	void Start () {
 		Player = GameObject.FindGameObjectWithTag("Player");
 		
-		// Tagged shots expire after one second. Because "enemybullet" is caught here first, the
-		// next branch only ever acts on "playerRocket".
+		// Tagged shots expire after one second; enemy and player rockets explode after ten.
 		if (this.gameObject.tag == "bullet" || this.gameObject.tag=="laser" || this.gameObject.tag=="enemybullet")
 		{
 			Destroy (this.gameObject,1);
 		}
-		else if(this.gameObject.tag=="enemybullet" || this.gameObject.tag=="playerRocket")
+		else if(this.gameObject.tag=="enemyRocket" || this.gameObject.tag=="playerRocket")
 		{
 			// Rockets are not simply removed after ten seconds; RocketKiller plays the explosion
 			// before they go.

@@ -50,6 +50,18 @@ public abstract class GameTest : IDisposable
 		Assert.Equal (1, Application.loadedLevel);
 	}
 
+	/// <summary>Stops the spawner and clears what it made, so a test's own objects act alone; keeps it for its prefabs.</summary>
+	protected static icemaker Quiet ()
+	{
+		icemaker spawner = Spawner;
+		spawner.gameObject.SetActive (false);
+		foreach (GameObject go in Engine.Live ().Where (go => go.name.EndsWith ("(Clone)"))) {
+			UnityEngine.Object.Destroy (go);
+		}
+		Engine.Frame ();
+		return spawner;
+	}
+
 	protected static GameObject Robot { get { return GameObject.Find ("Robot"); } }
 
 	protected static icemaker Spawner { get { return GameObject.Find ("icemaker").GetComponent<icemaker> (); } }

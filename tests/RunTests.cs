@@ -13,10 +13,10 @@ public class RunTests : GameTest
 		float robot = Robot.transform.position.x, sky = GameObject.Find ("sky").transform.position.x;
 		float level3 = GameObject.Find ("bldglvl3").transform.position.x;
 		Engine.Wait (20);
-		Assert.Equal (robot + 50, Robot.transform.position.x, 1);
-		Assert.Equal (Robot.transform.position.x + 5, GameObject.Find ("Main Camera").transform.position.x, 1);
-		Assert.Equal (sky + 45, GameObject.Find ("sky").transform.position.x, 1);
-		Assert.Equal (level3 + 30, GameObject.Find ("bldglvl3").transform.position.x, 1);
+		Assert.Equal (robot + 50, Robot.transform.position.x, 0.05f);
+		Assert.Equal (Robot.transform.position.x + 5, GameObject.Find ("Main Camera").transform.position.x, 0.05f);
+		Assert.Equal (sky + 45, GameObject.Find ("sky").transform.position.x, 0.05f);
+		Assert.Equal (level3 + 30, GameObject.Find ("bldglvl3").transform.position.x, 0.05f);
 		Assert.True (Drawn ("label LEVEL : 3"));
 		Assert.Contains (GUI.Drawn, d => d == "label TIME : 20" || d == "label TIME : 21");
 		Assert.Contains ("label KILL POINTS : " + robomovement.killPoints, GUI.Drawn);

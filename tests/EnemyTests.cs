@@ -106,10 +106,10 @@ public class EnemyTests : GameTest
 		Play ();
 		icemaker spawner = Quiet ();
 		GameObject ship = Spawn (spawner.battleShip, 14, 1);
-		Engine.Wait (2.1f);
-		Assert.InRange (ship.transform.position.x - Robot.transform.position.x, 11, 15);
+		Engine.Wait (6.1f);
+		Assert.InRange (ship.transform.position.x - Robot.transform.position.x, 8, 15);
 		Assert.Equal (2, Tagged ("enemybullet").Count);
-		Assert.True (DragonCaller.life <= 2099 - 4);
+		Assert.True (DragonCaller.life <= 2099 - 12);
 		int points = robomovement.killPoints;
 		for (int i = 0; i < 30; i++) {
 			Shoot ("bullet", ship);

@@ -60,7 +60,7 @@ namespace UnityEngine
 		/// <summary>Removes the object at the end of the frame, or t seconds later.</summary>
 		public static void Destroy (GameObject obj, float t = 0)
 		{
-			Engine.destroys.Add (new KeyValuePair<GameObject, double> (obj, Time.time + t));
+			Engine.destroys.Add (new KeyValuePair<GameObject, double> (obj, Engine.clock + t));
 		}
 	}
 
@@ -179,7 +179,7 @@ namespace UnityEngine
 		/// <summary>Calls the method after time seconds, then every repeatRate seconds (0: once).</summary>
 		public void InvokeRepeating (string methodName, float time, float repeatRate)
 		{
-			Engine.invokes.Add (new Engine.Timer { owner = this, method = methodName, due = Time.time + time, rate = repeatRate, order = Engine.order++ });
+			Engine.invokes.Add (new Engine.Timer { owner = this, method = methodName, due = Engine.clock + time, rate = repeatRate, order = Engine.order++ });
 		}
 
 		/// <summary>Runs the routine to its first yield at once, the rest as its waits end.</summary>

@@ -8,7 +8,7 @@ namespace UnityEngine
 	/// <summary>Plain 2D body of mass 1: gravity and forces move it each fixed step, unless kinematic.</summary>
 	public class Rigidbody2D : Component
 	{
-		public Vector2 velocity;
+		Vector2 velocity;
 		public float gravityScale = 1;
 		public bool isKinematic;
 		Vector2 force;
@@ -113,11 +113,7 @@ namespace UnityEngine
 	{
 	}
 
-	public class Texture : Object
-	{
-	}
-
-	public class Texture2D : Texture
+	public class Texture2D : Object
 	{
 	}
 }

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float FrameTime = 0.02f;
+		const float FrameTime = 0.02f;
 
 		/// <summary>Builds scene N's objects; set by the host.</summary>
 		public static Action<int> SceneBuilder;

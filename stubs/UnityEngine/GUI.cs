@@ -51,7 +51,7 @@ namespace UnityEngine
 
 		internal static bool Matches (string label, string text)
 		{
-			return label.Trim ().StartsWith (text.Replace ('\n', ' ').Trim (), StringComparison.OrdinalIgnoreCase);
+			return label.Replace ('\n', ' ').Trim ().StartsWith (text.Trim (), StringComparison.OrdinalIgnoreCase);
 		}
 
 		static void Draw (string kind, string text)
@@ -64,7 +64,7 @@ namespace UnityEngine
 			Draw ("label", text);
 		}
 
-		public static void DrawTexture (Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect)
+		public static void DrawTexture (Rect position, Texture2D image, ScaleMode scaleMode, bool alphaBlend, float imageAspect)
 		{
 			Draw ("texture", image.name);
 		}
@@ -73,14 +73,14 @@ namespace UnityEngine
 		public static bool Button (Rect position, string text, GUIStyle style)
 		{
 			Draw ("button", text);
-			if (click != null && Matches (text.Replace ('\n', ' '), click)) {
+			if (click != null && Matches (text, click)) {
 				click = null;
 				return true;
 			}
 			return false;
 		}
 
-		public static bool Button (Rect position, Texture image, GUIStyle style)
+		public static bool Button (Rect position, Texture2D image, GUIStyle style)
 		{
 			return Button (position, image.name, style);
 		}

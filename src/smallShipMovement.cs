@@ -219,7 +219,7 @@ public class smallShipMovement : MonoBehaviour {
 		// Rocket hits are ignored once the unit is already dead, so a dying unit does not swallow
 		// another rocket.
 		if(collider.gameObject.tag=="playerRocket" && life > 0){
-				life = -5;
+			life = -5;
 			collider.transform.localScale = new Vector3(1f,1f,1f);
 			collider.gameObject.GetComponent<Rigidbody2D>().isKinematic=true;
 			collider.gameObject.GetComponent<Collider2D>().enabled=false;

@@ -28,9 +28,9 @@ namespace UnityEngine
 		}
 
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
-		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
+		internal static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
-		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
+		internal float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -52,7 +52,7 @@ namespace UnityEngine
 	{
 		public float x, y, z, w;
 
-		public Quaternion (float x, float y, float z, float w)
+		internal Quaternion (float x, float y, float z, float w)
 		{
 			this.x = x;
 			this.y = y;

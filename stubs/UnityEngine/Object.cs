@@ -88,7 +88,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components [0]; } }
 
-		public bool activeInHierarchy {
+		internal bool activeInHierarchy {
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
@@ -196,7 +196,7 @@ namespace UnityEngine
 		public Vector3 localScale = new Vector3 (1, 1, 1);
 		internal readonly List<Transform> children = new List<Transform> ();
 
-		public Transform parent { get; private set; }
+		internal Transform parent { get; private set; }
 
 		/// <summary>World position; a child keeps its offset from its parent.</summary>
 		public Vector3 position {

@@ -453,14 +453,13 @@ public class MissionController : MonoBehaviour {
 		else if(MissionTargetVal>MissionStatusVal && robomovement.DEAD)
 		{
 			CurrMissText = "Failed";
-			// GUI.Label only draws while OnGUI is running, so these calls from Update show
-			// nothing; the text is shown through CurrMissText in OnGUI.
-			GUI.Label( new Rect(Screen.width/9f,Screen.height/5f, Screen.width/4 ,Screen.height/5), "Mission: "+CurrMissText, myStyle1 );
+			// GUI calls throw outside OnGUI, so Update only sets the text and OnGUI shows it.
+			showCurrMissionText = true;
 		}
 		else if(MissionTargetVal<MissionStatusVal && robomovement.DEAD)
 		{
 			CurrMissText = "Successful";
-			GUI.Label( new Rect(Screen.width/9f,Screen.height/5f, Screen.width/4 ,Screen.height/5), "Mission: "+CurrMissText, myStyle1 );
+			showCurrMissionText = true;
 		}
 
 		/*Mobile Controls *********************************************************/

@@ -116,6 +116,10 @@ public class bigShipMovements : MonoBehaviour {
 			// shipDie makes scoring, mission progress and the digit popups happen once even though
 			// this branch runs every frame until destruction.
 			if(!shipDie){
+				// A dead ship stops draining the hero and firing.
+				CancelInvoke("LifeReducer");
+				CancelInvoke("Open");
+				CancelInvoke("Rocket");
 				Invoke("StartDie",1f);
 				shipDie = true;
 				robomovement.killPoints += Kpoints;

@@ -49,9 +49,9 @@ public class deadScript : MonoBehaviour {
 	/// </summary>
 	void OnGUI() {
 
-		// PingPong makes the buttons fade between red and green, over 0.6 s and 0.8 s cycles.
-		float t = Mathf.PingPong(Time.time, 0.6f) / 1f;
-		float t2 = Mathf.PingPong(Time.time, 0.8f) / 1f;
+		// PingPong makes the buttons fade from red to green and back, over 1.2 s and 1.6 s cycles.
+		float t = Mathf.PingPong(Time.time, 0.6f) / 0.6f;
+		float t2 = Mathf.PingPong(Time.time, 0.8f) / 0.8f;
 		myStyle.fontSize = Screen.height/25;
 		myStyle.font = font;
 		myStyle.normal.textColor = new Color(1.0f,1.0f,1.0f,1.0f);

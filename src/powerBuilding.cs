@@ -45,7 +45,7 @@ public class powerBuilding : MonoBehaviour {
 			hit++; //add to the number of time this building hit
 			// hit starts at 0, so the building is destroyed on the fifth hit
 			if (hit > 4) { //if hit more than 4 times
-				Invoke ("makeorb", 0f); //gerate an orb once building destoyed
+				makeorb (); //gerate an orb before the building is destroyed
 				//MISSIONS
 				if (MissionController.CurrentMission==7 || MissionController.CurrentMission==19 || MissionController.CurrentMission==29 || MissionController.CurrentMission==39) {
 					MissionController.MissionStatusVal++;
@@ -54,7 +54,7 @@ public class powerBuilding : MonoBehaviour {
 			}
 		}
 	}
-	void makeorb () { //generate orb after building destruction
+	void makeorb () { //generate orb on building destruction
 		int random;
 		// 1-4, so orb1 only appears on a 1 in 4 roll and only while bulletPower is below 4
 		random=Random.Range(1,5); //random orb style

@@ -136,7 +136,7 @@ public class robomovement : MonoBehaviour {
 				// kills
 				DragonCaller.life -= 500;
 			}
-			GetComponent<AudioSource> ().PlayOneShot (BLAST);
+			if(DragonCaller.fx==0){GetComponent<AudioSource> ().PlayOneShot (BLAST);}
 		}
 	}
 	void OnCollisionEnter2D(Collision2D collison){

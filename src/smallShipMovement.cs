@@ -88,6 +88,8 @@ public class smallShipMovement : MonoBehaviour {
 			
 			if(!pointAdded){
 
+				// A dead unit stops draining the player and firing.
+				CancelInvoke();
 				TargetInc();
 				// Floating score is built from digit sprites placed right to left, ones at the
 				// unit's position and "+" furthest left; e.g. 6 gives "+6" and 10 gives "+10".
@@ -252,6 +254,7 @@ public class smallShipMovement : MonoBehaviour {
 		if (collider.gameObject.tag == "Player") {
 			if(this.gameObject.tag=="jeep" || this.gameObject.tag=="soldier" || this.gameObject.tag=="tank"){
 				this.gameObject.GetComponent<Collider2D>().enabled=false;
+				CancelInvoke();
 
 				if(Kpoints<10){
 					GameObject glance,glanceSecond;

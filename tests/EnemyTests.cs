@@ -116,12 +116,16 @@ public class EnemyTests : GameTest
 		}
 		Assert.Equal (points + 30, robomovement.killPoints);
 		Assert.Equal (3, PopUps);
+		int life = DragonCaller.life;
+		Engine.Frame ();
 		Assert.Equal ("gun1(Clone)", Assert.Single (Tagged ("powerup")).name);
 		Assert.Equal (5, ship.GetComponent<Rigidbody2D> ().gravityScale);
-		Engine.Wait (1);
+		Engine.Wait (1.5f);
+		Assert.Equal (life, DragonCaller.life);
+		Assert.Empty (Tagged ("enemybullet"));
 		Assert.Contains ("sound BLAST", events);
 		Assert.True (ship.GetComponent<Animator> ().GetBool ("die"));
-		Engine.Wait (1);
+		Engine.Wait (0.5f);
 		Assert.Empty (Tagged ("battleship"));
 	}
 
@@ -138,6 +142,7 @@ public class EnemyTests : GameTest
 		foreach (var (prefab, level, gun) in drops) {
 			topBody.weaponLvl = level;
 			Shoot ("bullet", Spawn (prefab, 200, 1));
+			Engine.Frame ();
 			Assert.Equal (gun == null ? new string[0] : new [] { gun + "(Clone)" }, Tagged ("powerup").Select (go => go.name));
 			Tagged ("powerup").ForEach (go => UnityEngine.Object.Destroy (go));
 			Engine.Frame ();

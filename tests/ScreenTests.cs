@@ -24,7 +24,11 @@ public class ScreenTests : GameTest
 		Assert.True (GameObject.Find ("DeadScreen1").activeSelf);
 		Assert.Equal (1000, PlayerPrefs.GetInt ("HIGHSCORE"));
 		Assert.Equal (robomovement.time, PlayerPrefs.GetInt ("MAXTIME"));
-		Engine.Wait (2.9f);
+		Assert.True (Drawn ("label Mission:  Failed"));
+		Engine.Drag (40);
+		Assert.Equal (80, GameObject.Find ("Missions").GetComponent<MissionController> ().scrollPosition.y);
+		Assert.DoesNotContain (events, e => e.StartsWith ("error"));
+		Engine.Wait (2.88f);
 		Assert.DoesNotContain (GUI.Drawn, d => d.StartsWith ("label Your Kill Points"));
 		Engine.Wait (0.2f);
 		Assert.True (Drawn ("label High Score : 1000"));

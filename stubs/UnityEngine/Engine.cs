@@ -25,6 +25,7 @@ namespace UnityEngine
 		internal static bool loading;
 		internal static long order;
 		internal static double clock;
+		internal static long frames;
 		internal static int nextScene = -1;
 		static double fixedTime;
 		static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)> ();
@@ -38,6 +39,7 @@ namespace UnityEngine
 			public double due;
 			public float rate;
 			public long order;
+			public long frame = frames;
 		}
 
 		/// <summary>Starts the game afresh: time 0, running, signed out, in the given scene.</summary>
@@ -104,6 +106,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = FrameTime * Time.timeScale;
 			clock += Time.deltaTime;
+			frames++;
 			Starts ();
 			for (fixedTime += Time.deltaTime; fixedTime > FrameTime / 2; fixedTime -= FrameTime) {
 				SendAll ("FixedUpdate");
@@ -219,10 +222,10 @@ namespace UnityEngine
 			Report ("error " + e.GetType ().Name + ": " + e.Message);
 		}
 
-		/// <summary>Runs the Invokes and coroutines due; those that come due while this runs wait a frame.</summary>
+		/// <summary>Runs the Invokes and coroutines due; as in Unity, those set or resumed in this frame wait a frame.</summary>
 		static void RunTimers ()
 		{
-			foreach (Timer t in invokes.Where (x => x.due <= clock + 1e-6).OrderBy (x => x.due).ThenBy (x => x.order).ToList ()) {
+			foreach (Timer t in invokes.Where (x => x.due <= clock + 1e-6 && x.frame < frames).OrderBy (x => x.due).ThenBy (x => x.order).ToList ()) {
 				if (!t.owner.gameObject.live || (t.routine != null && !t.owner.gameObject.activeInHierarchy)) {
 					invokes.Remove (t);
 				} else if (t.routine != null) {
@@ -252,6 +255,7 @@ namespace UnityEngine
 			}
 			WaitForSeconds wait = t.routine.Current as WaitForSeconds;
 			t.due = clock + (wait == null ? 0 : wait.seconds);
+			t.frame = frames;
 			invokes.Add (t);
 		}
 

@@ -32,7 +32,7 @@ namespace UnityEngine
 	public static class GUI
 	{
 		internal static List<string> drawn = new List<string> ();
-		static List<string> pass = new List<string> ();
+		static List<string> pass;
 		internal static string click;
 
 		/// <summary>The last pass: "label TEXT", "button TEXT", "texture NAME", newlines as spaces.</summary>
@@ -46,6 +46,7 @@ namespace UnityEngine
 		internal static void End ()
 		{
 			drawn = pass;
+			pass = null;
 			click = null;
 		}
 
@@ -54,8 +55,12 @@ namespace UnityEngine
 			return label.Replace ('\n', ' ').Trim ().StartsWith (text.Trim (), StringComparison.OrdinalIgnoreCase);
 		}
 
+		/// <summary>As in Unity, drawing outside an OnGUI pass throws.</summary>
 		static void Draw (string kind, string text)
 		{
+			if (pass == null) {
+				throw new ArgumentException ("You can only call GUI functions from inside OnGUI.");
+			}
 			pass.Add (kind + " " + text.Replace ('\n', ' '));
 		}
 

@@ -182,6 +182,12 @@ namespace UnityEngine
 			Engine.invokes.Add (new Engine.Timer { owner = this, method = methodName, due = Engine.clock + time, rate = repeatRate, order = Engine.order++ });
 		}
 
+		/// <summary>Cancels this behaviour's pending Invokes of that method, or all of them.</summary>
+		public void CancelInvoke (string methodName = null)
+		{
+			Engine.invokes.RemoveAll (t => t.owner == this && t.routine == null && (methodName == null || t.method == methodName));
+		}
+
 		/// <summary>Runs the routine to its first yield at once, the rest as its waits end.</summary>
 		public void StartCoroutine (IEnumerator routine)
 		{

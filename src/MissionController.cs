@@ -94,7 +94,7 @@ public class MissionController : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("MissionsCompleted", 0) < 13) 
 		{
 			// Random.Range with int arguments leaves out the upper bound, so this gives 1 to 13.
-			CurrentMission = Random.Range ((int)1, (int)14);
+			CurrentMission = Random.Range (1, 14);
 
 			// Starts at a random mission and walks forward through the tier, wrapping around, to
 			// the first one not finished. With 13 medals spread across several tiers the current
@@ -111,7 +111,7 @@ public class MissionController : MonoBehaviour {
 		}
 		else if (PlayerPrefs.GetInt ("MissionsCompleted", 0) < 23) 
 		{
-			CurrentMission = Random.Range ((int)14, (int)24);
+			CurrentMission = Random.Range (14, 24);
 
 		while(PlayerPrefs.GetInt("MissionNumber"+CurrentMission,0)!=0)
 			{
@@ -123,7 +123,7 @@ public class MissionController : MonoBehaviour {
 		}
 		else if (PlayerPrefs.GetInt ("MissionsCompleted", 0) < 33) 
 		{
-			CurrentMission = Random.Range ((int)24, (int)34);
+			CurrentMission = Random.Range (24, 34);
 
 		while(PlayerPrefs.GetInt("MissionNumber"+CurrentMission,0)!=0)
 			{
@@ -135,7 +135,7 @@ public class MissionController : MonoBehaviour {
 		}
 		else if (PlayerPrefs.GetInt ("MissionsCompleted", 0) < 43) 
 		{
-			CurrentMission = Random.Range ((int)34, (int)44);
+			CurrentMission = Random.Range (34, 44);
 
 		while(PlayerPrefs.GetInt("MissionNumber"+CurrentMission,0)!=0)
 			{
@@ -149,7 +149,7 @@ public class MissionController : MonoBehaviour {
 		{
 			// Once every tier is open, a mission is picked with no check for whether it is already
 			// finished.
-			CurrentMission = Random.Range((int)1 , (int)44);
+			CurrentMission = Random.Range(1, 44);
 		}
 		
 
@@ -504,13 +504,13 @@ public class MissionController : MonoBehaviour {
 		myStyle.font = font;
 		myStyle.alignment = TextAnchor.MiddleCenter;
 		myStyle.normal.textColor = new Color(1,1,1);
-		myStyle.fontSize= ((int)(Screen.height/22));
+		myStyle.fontSize= Screen.height/22;
 		
 		
 		myStyle1.font = font;
 		myStyle1.alignment = TextAnchor.MiddleCenter;
 		myStyle1.normal.textColor =  Color.Lerp(new Color(0, 0, 1), new Color(1,1,0), t);
-		myStyle1.fontSize= ((int)(Screen.height/15));
+		myStyle1.fontSize= Screen.height/15;
 		
 		if(showCurrMissionText== true)
 			GUI.Label( new Rect(Screen.width/1.8f,Screen.height/10f, Screen.width/4f ,Screen.height/5), "Mission:\n "+CurrMissText, myStyle1 );

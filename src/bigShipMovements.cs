@@ -12,10 +12,10 @@ public class bigShipMovements : MonoBehaviour {
 
 	private int life;
 	private int Kpoints;
-	private float xtemp = 15;
-	private float ytemp; 
+	private float chaseOffsetX = 15;
+	private float chaseHeight; 
 
-	private Vector3 vel = new Vector3 (0, 0, 0);
+	private Vector3 chasePoint = new Vector3 (0, 0, 0);
 	public float speed = 2f; 
 
 	public Sprite s1;
@@ -103,14 +103,14 @@ public class bigShipMovements : MonoBehaviour {
 			return;
 		}
 
-		// Chases a point xtemp ahead of the hero on x at height ytemp, moving at most speed units
-		// per second; Open re-rolls both.
+		// Chases a point chaseOffsetX ahead of the hero on x at height chaseHeight, moving at most
+		// speed units per second; Open re-rolls both.
 		if (life > 0) {
-			vel.y = ytemp;
-			vel.z = transform.position.z;
-			vel.x = Player.transform.position.x + xtemp;
+			chasePoint.y = chaseHeight;
+			chasePoint.z = transform.position.z;
+			chasePoint.x = Player.transform.position.x + chaseOffsetX;
 			step = speed * Time.deltaTime;
-			transform.position = Vector3.MoveTowards(transform.position, vel, step);
+			transform.position = Vector3.MoveTowards(transform.position, chasePoint, step);
 		} else if (life <= 0) {
 
 			// shipDie makes scoring, mission progress and the digit popups happen once even though
@@ -164,11 +164,11 @@ public class bigShipMovements : MonoBehaviour {
 			if(gameObject.tag != "supertank"){
 				gameObject.GetComponent<Rigidbody2D>().gravityScale = 5f;
 			} else {
-				vel.y = ytemp;
-				vel.z = transform.position.z;
-				vel.x = Player.transform.position.x + xtemp;
+				chasePoint.y = chaseHeight;
+				chasePoint.z = transform.position.z;
+				chasePoint.x = Player.transform.position.x + chaseOffsetX;
 				step = speed * Time.deltaTime;
-				transform.position = Vector3.MoveTowards(transform.position, vel, step);
+				transform.position = Vector3.MoveTowards(transform.position, chasePoint, step);
 			}
 
 			gameObject.GetComponent<Animator>().applyRootMotion = false;
@@ -296,7 +296,6 @@ public class bigShipMovements : MonoBehaviour {
 				Vector3 startPos =  transform.GetChild(i).gameObject.transform.position;
 				startPos.z += 5;
 				startPos.x -= 1.2f;
-				startPos.y = startPos.y ;
 				transform.GetChild(i).gameObject.SetActive(true);
 				Rigidbody2D temp = Instantiate(bulletCal,startPos,transform.rotation) as Rigidbody2D;
 				float angle = Mathf.Atan2(tempPlayerPos.y,tempPlayerPos.x) * Mathf.Rad2Deg;
@@ -309,10 +308,10 @@ public class bigShipMovements : MonoBehaviour {
 
 
 
-			// Integer Random.Range excludes the max, so xtemp is 12, 13 or 14; the float overload
-			// includes it.
-			xtemp = Random.Range(12,15);
-			ytemp = Random.Range(0.5f,3);
+			// Integer Random.Range excludes the max, so chaseOffsetX is 12, 13 or 14; the float
+			// overload includes it.
+			chaseOffsetX = Random.Range(12,15);
+			chaseHeight = Random.Range(0.5f,3);
 		} 
 		
 		else if (gameObject.tag == "bomberjet") {
@@ -338,27 +337,27 @@ public class bigShipMovements : MonoBehaviour {
 			
 			
 			
-			xtemp = Random.Range(5,15);
-			ytemp = Random.Range(2f,3.5f);
+			chaseOffsetX = Random.Range(5,15);
+			chaseHeight = Random.Range(2f,3.5f);
 
 
 		} else if (gameObject.tag == "helicopter") {
 
-			xtemp = Random.Range(6.5f,13f);
-			ytemp = Random.Range(0f,3f);
+			chaseOffsetX = Random.Range(6.5f,13f);
+			chaseHeight = Random.Range(0f,3f);
 
 		} else if (gameObject.tag == "supertank") {
-			xtemp = Random.Range(8,15);
-			ytemp = -3;
+			chaseOffsetX = Random.Range(8,15);
+			chaseHeight = -3;
 		} else {
-			xtemp = Random.Range(8,15);
+			chaseOffsetX = Random.Range(8,15);
 
 			// Other tags alternate between heights 0.5 and 2.5; exact float comparison works
 			// because only these constants are assigned.
-			if(ytemp == 0.5f){
-				ytemp = 2.5f;
+			if(chaseHeight == 0.5f){
+				chaseHeight = 2.5f;
 			}else {
-				ytemp = 0.5f;
+				chaseHeight = 0.5f;
 			}
 
 		}
@@ -431,9 +430,7 @@ public class bigShipMovements : MonoBehaviour {
 	/// type advances the weapon by one step.
 	/// </summary>
 	void makeGun(){
-		Vector3 pos;
-		pos = new Vector3 ();
-		pos = gameObject.transform.position;
+		Vector3 pos = gameObject.transform.position;
 		if (gameObject.tag == "battleship" && topBody.weaponLvl==1) {
 			Instantiate(gun1,pos,transform.rotation);
 			

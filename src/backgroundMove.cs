@@ -36,8 +36,7 @@ public class backgroundMove : MonoBehaviour {
 		if(robomovement.DEAD == true)
 			return;
 		
-		Vector3 temp;
-		temp = new Vector3();
+		Vector3 temp = new Vector3();
 		temp.y = transform.position.y;
 		temp.z = transform.position.z;
 

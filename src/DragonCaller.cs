@@ -227,22 +227,22 @@ public class DragonCaller : MonoBehaviour
 			// btnVal maps to robots as 1 Def, 2 Green, 3 Red, 4 Blue, 5 Orange, 6 Black. This must
 			// match the Update order and the stats in OnMouseDown.
 			if (btnVal == 1) {
-				UnlockDragons ("b1", 0);
+				UnlockRobot ("b1", 0);
 				BuyGun (roboDef, 5000, 10000, 15000);
 			} else if (btnVal == 2) {
-				UnlockDragons ("g1", 50000);
+				UnlockRobot ("g1", 50000);
 				BuyGun (roboGreen, 10000, 15000, 20000);
 			} else if (btnVal == 3) {
-				UnlockDragons ("r1", 100000);
+				UnlockRobot ("r1", 100000);
 				BuyGun (roboRed, 15000, 20000, 25000);
 			} else if (btnVal == 4) {
-				UnlockDragons ("b2", 500000);
+				UnlockRobot ("b2", 500000);
 				BuyGun (roboBlue, 25000, 30000, 35000);
 			} else if (btnVal == 5) {
-				UnlockDragons ("g2", 1000000);
+				UnlockRobot ("g2", 1000000);
 				BuyGun (roboOrange, 30000, 35000, 40000);
 			} else if (btnVal == 6) {
-				UnlockDragons ("r2", 5000000);
+				UnlockRobot ("r2", 5000000);
 				BuyGun (roboBlack, 35000, 40000, 50000);
 			}
 			if (InsufficientBool) {
@@ -303,7 +303,7 @@ public class DragonCaller : MonoBehaviour
 		}// end of Yes GUI
 	}
 
-	void UnlockDragons (string n, int val)
+	void UnlockRobot (string n, int val)
 	{ 
 
 		// A missing key reads as 0 (locked), so even the first robot ("b1", price 0) needs one Buy

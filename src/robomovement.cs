@@ -139,8 +139,8 @@ public class robomovement : MonoBehaviour {
 			if(DragonCaller.fx==0){GetComponent<AudioSource> ().PlayOneShot (BLAST);}
 		}
 	}
-	void OnCollisionEnter2D(Collision2D collison){
-		if (collison.gameObject.tag == "powerup") {
+	void OnCollisionEnter2D(Collision2D collision){
+		if (collision.gameObject.tag == "powerup") {
 			topBody.weaponLvl++; //weapon level 
 			// guns switch on only when weaponLvl reaches exactly 3, 4 or 5
 			if (topBody.weaponLvl == 3) {
@@ -159,36 +159,36 @@ public class robomovement : MonoBehaviour {
 					MissionController.MissionStatusVal++;
 				}
 			}
-			Destroy (collison.gameObject);
+			Destroy (collision.gameObject);
 		}
 		//empty orbs
-		else if (collison.gameObject.tag == "lifeorb") {
+		else if (collision.gameObject.tag == "lifeorb") {
 			showMsg=true;
 			Invoke("stopShow",3);
 			UpgradeMsg="LIFE+";
-			Destroy (collison.gameObject);
+			Destroy (collision.gameObject);
 			// life never passes 2099: above 1500 snaps to 2099 (1600 -> 2099), otherwise +300
 			// (1000 -> 1300)
 			if(DragonCaller.life>1500){DragonCaller.life=2099;}else{DragonCaller.life+=300;} //boost player life energy
 			if(DragonCaller.fx==0){GetComponent<AudioSource> ().PlayOneShot (magic);}	//play sound from magic made from orb
-		}else if (collison.gameObject.tag == "rateorb") {
+		}else if (collision.gameObject.tag == "rateorb") {
 			showMsg=true;
 			Invoke("stopShow",3);
 			UpgradeMsg="RATE+";
-			Destroy (collison.gameObject);
+			Destroy (collision.gameObject);
 			// each rate orb lowers shootRate by 0.1 with no lower bound here
 			DragonCaller.shootRate-=0.1f; //boost speed for gun if you pick rateorb will boost bullets as well
 			if(DragonCaller.fx==0){GetComponent<AudioSource> ().PlayOneShot (magic);}
-		}else if (collison.gameObject.tag == "strengthorb") {
+		}else if (collision.gameObject.tag == "strengthorb") {
 			showMsg=true;
 			Invoke("stopShow",3);
 			UpgradeMsg="POWER+";
-			Destroy (collison.gameObject);
+			Destroy (collision.gameObject);
 			DragonCaller.bulletPower++; //damage booster
 			if(DragonCaller.fx==0){GetComponent<AudioSource> ().PlayOneShot (magic);}
 		}
 		//timed magical orbs
-		else if (collison.gameObject.tag == "bullet3orb") {
+		else if (collision.gameObject.tag == "bullet3orb") {
 			bullet3=true;
 			showMsg=true;
 			Invoke("stopShow",7);
@@ -196,34 +196,34 @@ public class robomovement : MonoBehaviour {
 			// earlier orb can end a newer one early
 			Invoke("stopSuperPower",7);
 			UpgradeMsg="Bullet++";
-			Destroy (collison.gameObject);
+			Destroy (collision.gameObject);
 			DragonCaller.bulletPower++;
 			if(DragonCaller.fx==0){GetComponent<AudioSource> ().PlayOneShot (magic);}
-		}else if (collison.gameObject.tag == "bulletFastorb") {
+		}else if (collision.gameObject.tag == "bulletFastorb") {
 			bulletFast=true;
 			showMsg=true;
 			Invoke("stopShow",7);
 			Invoke("stopSuperPower",7);
 			UpgradeMsg="Rate++++";
-			Destroy (collison.gameObject);
+			Destroy (collision.gameObject);
 			DragonCaller.bulletPower++;
 			if(DragonCaller.fx==0){GetComponent<AudioSource> ().PlayOneShot (magic);}
-		}else if (collison.gameObject.tag == "bulletOorb") {
+		}else if (collision.gameObject.tag == "bulletOorb") {
 			bulletO=true;
 			showMsg=true;
 			Invoke("stopShow",7);
 			Invoke("stopSuperPower",7);
 			UpgradeMsg="O-Bullet";
-			Destroy (collison.gameObject);
+			Destroy (collision.gameObject);
 			DragonCaller.bulletPower++;
 			if(DragonCaller.fx==0){GetComponent<AudioSource> ().PlayOneShot (magic);}
-		}else if (collison.gameObject.tag == "redRoboorb") {
+		}else if (collision.gameObject.tag == "redRoboorb") {
 			redRobo=true;
 			Invoke("stopSuperPower",15);
 			showMsg=true;
 			Invoke("stopShow",15);
 			UpgradeMsg="Zero Damage Mode";
-			Destroy (collison.gameObject);
+			Destroy (collision.gameObject);
 			DragonCaller.bulletPower++;
 			// red tint stays until stopSuperPower sets top and legs back to white
 			top.GetComponent<Renderer>().material.color=new Color(0.8f, 0.2f, 0f); //red color orb

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class parachutFly : MonoBehaviour {
 
-	private bool boo=true , hit , Drop;
+	private bool floatUp=true , hit , Drop;
 	public Sprite orb1 , orb2 , orb3 , orb4 , orb5; //all orb options
 	public GameObject orb;
 	private float step;
@@ -10,8 +10,8 @@ public class parachutFly : MonoBehaviour {
 	private GameObject Player;
 	//Invoke function starts bool opption to make it look like the object is floaty
 	void Start () {
-		// boo flips every 0.5s, so the float target switches between 0.5 above and 0.5 below, and
-		// at 0.3 units/s the orb drifts about 0.15 per half second
+		// floatUp flips every 0.5s, so the float target switches between 0.5 above and 0.5 below,
+		// and at 0.3 units/s the orb drifts about 0.15 per half second
 		InvokeRepeating ("BOOL",0.5f,0.5f);
 		Player = GameObject.FindGameObjectWithTag ("Player");
 		// int range gives 1-5, so each of the five orb types has a 1 in 5 chance
@@ -44,7 +44,7 @@ public class parachutFly : MonoBehaviour {
 		} else {
 			pos = gameObject.transform.position; //current position
 
-			if (boo) {
+			if (floatUp) {
 				pos.y += 0.5f;
 			} else {
 				pos.y -= 0.5f;
@@ -71,6 +71,6 @@ public class parachutFly : MonoBehaviour {
 	}
 	//used to enforc floaty go up and down affect
 	void BOOL () {
-		boo = !boo;
+		floatUp = !floatUp;
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class splashNext : MonoBehaviour {
 
 	private float step;
-	private bool boo=true,changeDirz=true;
+	private bool floatUp=true,changeDirz=true;
 	private Vector3 v = new Vector3(),u = new Vector3();
 
 	void Start () {
@@ -31,7 +31,7 @@ public class splashNext : MonoBehaviour {
 			// Both promo items move toward a target half a unit up or down and one unit sideways;
 			// the two mirror each other, with vertical direction flipping every 0.5 s and
 			// horizontal every 30 s.
-			if(boo){
+			if(floatUp){
 				v.y+=0.5f;
 				u.y-=0.5f;
 			}
@@ -74,7 +74,7 @@ public class splashNext : MonoBehaviour {
 	}
 
 	void BOOL(){
-		boo = !boo;
+		floatUp = !floatUp;
 	}
 
 	void ChangeDir(){
